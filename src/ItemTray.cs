@@ -2646,6 +2646,21 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 
 
 		/// <summary>
+		/// Records the press that TrayMouseUp selects on and TrayMouseMove turns into a drag.
+		/// </summary>
+		private void TrayMouseDown(object sender, MouseEventArgs e)
+		{
+			_TrayMouseDownPanelIndex = FindPanel(sender);
+			_TrayMouseDownFileIndex  = -1;
+			if (_TrayMouseDownPanelIndex != -1)
+			{
+				_TrayMouseDownFileIndex = ((ItemTrayPanel)_ItemTrayPanelList[_TrayMouseDownPanelIndex]).itfIndex;
+			}
+			_TrayMouseDownPoint = new Point(e.X, e.Y);
+		}	// TrayMouseDown(object sender, MouseEventArgs e)
+
+
+		/// <summary>
 		/// Selection happens on mouse-up, so a press that turns into a drag does not select.
 		/// </summary>
 		private void TrayMouseUp(object sender, MouseEventArgs e)

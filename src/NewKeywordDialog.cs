@@ -3,11 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using IXVEVO.CUE.Gallery.Framework.Core;
 
 using IXVEVO.CUE.Windows.Controls.OneVoice;
-using IXVEVO.CUE.Windows.Controls.Themes;
-using IXVEVO.CUE.Windows.Controls.Utilities;
 using IXVEVO.CUE.Skinning.OneVoiceSkin;
 
 using WinForms = System.Windows.Forms;

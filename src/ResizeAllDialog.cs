@@ -9,8 +9,6 @@ using IXVEVO.CUE.Gallery.Thumbnails;
 using IXVEVO.CUE.Gallery.Asset;
 using IXVEVO.CUE.Windows.Controls.OneVoice;
 using IXVEVO.CUE.Utilities.Drawing;
-using IXVEVO.CUE.Utilities.Exceptions;
-using IXVEVO.CUE.Utilities.IO;
 using IXVEVO.CUE.Skinning.OneVoiceSkin;
 using IXVEVO.CUE.Windows.Controls;
 using IXVEVO.CUE.ImageLibrary.Drawing;

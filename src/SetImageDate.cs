@@ -5,7 +5,6 @@ using System.Resources;
 using System.ComponentModel;
 using Microsoft.Win32;
 using IXVEVO.CUE.Gallery;
-using IXVEVO.CUE.Linq;
 using WinForms = System.Windows.Forms;
 using IXVEVO.CUE.Skinning.OneVoiceSkin;
 using IXVEVO.CUE.Windows.Controls.LimitedL10N;
@@ -356,6 +355,14 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
     private void _MonthCalendar_ValueChanged(object sender, EventArgs e)
     {
       SaveImageDate();
+    }
+
+    /// <summary>
+    /// Takes the date from the date picker and the time of day from the time picker.
+    /// </summary>
+    private void SaveImageDate()
+    {
+      _NewDate = _MonthCalendar.Value.Date + _TimePicker.Value.TimeOfDay;
     }
 
 	}	// End of class -- SetImageDate

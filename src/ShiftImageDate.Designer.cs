@@ -2,7 +2,7 @@
 
 namespace IXVEVO.CUE.Gallery.Framework.Tray
 {
-    public class ShiftImageDate : IXVEVO.CUE.Windows.Controls.LimitedL10N.Form
+    public partial class ShiftImageDate : IXVEVO.CUE.Windows.Controls.LimitedL10N.Form
     {
         /// <summary> 
         /// Applies the skin colors and the dialog icon once the window handle exists
