@@ -88,8 +88,9 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
             // CalculateReducedSize.
             if (maintainAspectRatio)
             {
+                // The larger bound goes first, as ResizeAllDialog passes it.
                 szReSize = IXVEVO.CUE.Utilities.Drawing.DrawingUtil.CalculateReducedSize(originalImgSize,
-                                                                          tempWidth, tempHeight);
+                                                                          Math.Max(tempWidth, tempHeight), Math.Min(tempWidth, tempHeight));
             }
             else
             {
@@ -128,8 +129,8 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                     if (maintainAspectRatio)
                     {
                         reducedImgSize = IXVEVO.CUE.Utilities.Drawing.DrawingUtil.CalculateReducedSize(bmpFile.Size,
-                                                                                  resizedImageSize.Width,
-                                                                                  resizedImageSize.Height);
+                                                                                  Math.Max(resizedImageSize.Width, resizedImageSize.Height),
+                                                                                  Math.Min(resizedImageSize.Width, resizedImageSize.Height));
                     }
                     else
                     {

@@ -2690,7 +2690,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 
 		private void TrayMouseMove(object sender, MouseEventArgs e)
 		{
-			if (_TrayMouseDownPanelIndex != -1)
+			if (_TrayMouseDownPanelIndex != -1 && !_DragDropInitiated)
 			{
 				// A drag starts only after the pointer has moved more than 5 px from the press
 				// point. Smaller moves remain a click, which selects on mouse-up.
@@ -2729,8 +2729,10 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 					_DragDropInitiated = true;
 					// DoDragDrop blocks until the drop ends. _DragDropInitiated is true only
 					// during this call, which is how the tray's own DragOver and DragDrop handlers
-					// tell an internal reorder from an external drop.
-					this.DoDragDrop(obj, 
+					// tell an internal reorder from an external drop, and how a move that arrives
+					// during the drag is kept from starting a second one. The drag runs from the
+					// docked item panel, since the tray form itself is never shown.
+					_TrayItemPanel.DoDragDrop(obj, 
 						DragDropEffects.Move | DragDropEffects.Copy);
 					_DragDropInitiated = false;
 					_TraySortPanel.Visible = false;
@@ -3820,8 +3822,8 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 		{
 			_RevertToOriginalMenuItem.Visible = false;
 
-			// Every action except Rotate, Resize and Revert is off when the tray is empty.
-			// Otherwise each action follows its MenuItemControl flag.
+			// Every action is off when the tray is empty. Otherwise each action follows its
+			// MenuItemControl flag; Rotate also needs an item that can rotate (below).
 			bool disable = (_ItemTrayFileList.Count == 0);
 
 			_ClearMenuItem.Enabled = 
@@ -3843,7 +3845,8 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			_RenameAllMenuItem.Enabled = 
 				!disable && _TrayMenuItemControl[(int)TrayMenuItems.RenameAll];
 
-			_ResizeAllMenuItem.Enabled = false;
+			_ResizeAllMenuItem.Enabled = 
+				!disable && _TrayMenuItemControl[(int)TrayMenuItems.ResizeAll];
 
 			_SetImageDateAndTimeMenuItem.Enabled = 
 				!disable && _TrayMenuItemControl[(int)TrayMenuItems.SetImageDateAndTime];

@@ -55,7 +55,7 @@ namespace IXVEVO.CUE.Skinning.OneVoiceSkin
 
 		private static string ArtPath(string id)
 		{
-			string dir = Path.GetDirectoryName(typeof(Skin).Assembly.Location);
+			string dir = Path.GetDirectoryName(new Uri(typeof(Skin).Assembly.CodeBase).LocalPath);
 			return Path.Combine(Path.Combine(dir, "skin"), id.Replace('\\', Path.DirectorySeparatorChar));
 		}
 	}

@@ -29,6 +29,7 @@ namespace TrayHost
 			{
 				trayPanel.Height = e.NewSize;
 			};
+			tray.DisplayHeldIcon = true;
 			tray.Activate(trayPanel);
 			tray.SetTrayState(false);
 

@@ -62,7 +62,7 @@ namespace Tray.Tests
 		public string CameraPicture(string name)
 		{
 			string path = Path.Combine(Dir, name);
-			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(TrayHarness).Assembly.Location), "data", "camera.jpg"), path);
+			File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(TrayHarness).Assembly.CodeBase).LocalPath), "data", "camera.jpg"), path);
 			return path;
 		}
 
