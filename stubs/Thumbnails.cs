@@ -59,7 +59,8 @@ namespace IXVEVO.CUE.Gallery.Thumbnails
 			{
 				try
 				{
-					using (Image image = Image.FromFile(path))
+					// Image.FromFile reads the EXIF items but does not map Windows separators.
+					using (Image image = Image.FromFile(path.Replace('\\', Path.DirectorySeparatorChar)))
 					{
 						ReadExif(path, image);
 						Size size = FitInto(image.Size, width, height);
@@ -156,7 +157,7 @@ namespace IXVEVO.CUE.Gallery.Thumbnails
 		{
 			try
 			{
-				using (Image image = Image.FromFile(path))
+				using (Image image = Image.FromFile(path.Replace('\\', Path.DirectorySeparatorChar)))
 				{
 					return Ascii(image, 0x9003);
 				}

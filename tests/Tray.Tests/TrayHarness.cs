@@ -61,9 +61,30 @@ namespace Tray.Tests
 		/// <summary>A JPEG that carries EXIF DateTimeOriginal 2021:06:15 14:05:09, as a camera writes it.</summary>
 		public string CameraPicture(string name)
 		{
+			return Data("camera.jpg", name);
+		}
+
+		/// <summary>A copy of a file of the tests' data folder.</summary>
+		public string Data(string file, string name)
+		{
 			string path = Path.Combine(Dir, name);
-			File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(TrayHarness).Assembly.CodeBase).LocalPath), "data", "camera.jpg"), path);
+			File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(TrayHarness).Assembly.CodeBase).LocalPath), "data", file), path);
 			return path;
+		}
+
+		public static Size SizeOf(string path)
+		{
+			using (FileStream fs = File.OpenRead(path))
+			using (Image image = Image.FromStream(fs))
+			{
+				return image.Size;
+			}
+		}
+
+		/// <summary>A private field of any object.</summary>
+		public static T Get<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 		}
 
 		public AssetBase Add(string path)
@@ -84,6 +105,11 @@ namespace Tray.Tests
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(20);
 			}
+		}
+
+		public void Click(string menuItem)
+		{
+			Menu(menuItem).PerformClick();
 		}
 
 		public object Field(string name)
@@ -115,7 +141,7 @@ namespace Tray.Tests
 
 	/// <summary>
 	/// Answers modal dialogs from a WinForms timer: each tick, the first open form that the
-	/// handler accepts is answered, and its text is recorded.
+	/// handler accepts is answered.
 	/// </summary>
 	public class DialogAnswerer : IDisposable
 	{
@@ -138,10 +164,11 @@ namespace Tray.Tests
 				if (f.Modal && f.Visible && !Seen.Contains(f))
 				{
 					Seen.Add(f);
-					if (_Handler(f))
-					{
-						return;
-					}
+					// Answered from the message queue, not inside the tick, so that a dialog the
+					// answer opens in turn can be answered by a later tick.
+					Form form = f;
+					form.BeginInvoke((MethodInvoker)delegate { _Handler(form); });
+					return;
 				}
 			}
 		}
