@@ -18,11 +18,7 @@ namespace IXVEVO.CUE.Gallery.ImageVault
 		public enum UserActionTypes
 		{
 			Orientation,
-			Delete,
-			Date,
-			Keyword,
-			Resize,
-			Rename
+			Delete
 		}
 
 		public enum RecoveringEventTypes
