@@ -84,7 +84,7 @@ namespace Tray.Tests
 			using (TrayHarness h = new TrayHarness())
 			{
 				h.Add(h.CameraPicture("camera.jpg"));
-				Assert.Equal(new DateTime(2021, 6, 15, 14, 5, 9), SetDateFromMenu(h, DateTime.Now, false).AddTicks(0));
+				Assert.Equal(new DateTime(2021, 6, 15, 14, 5, 9), SetDateFromMenu(h, DateTime.Now, false));
 			}
 			using (TrayHarness h = new TrayHarness())
 			{
