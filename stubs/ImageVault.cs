@@ -180,12 +180,7 @@ namespace IXVEVO.CUE.Gallery.ImageVault
 
 		private static string VaultFolder()
 		{
-			string home = Environment.GetEnvironmentVariable("HOME");
-			if (string.IsNullOrEmpty(home))
-			{
-				home = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-			}
-			return Path.Combine(home, _VaultFolderName);
+			return Path.Combine(IXVEVO.CUE.Utilities.Shell.UserHome.Folder, _VaultFolderName);
 		}
 	}
 }

@@ -67,12 +67,7 @@ namespace IXVEVO.CUE.SendTo
 
 		private static string OutboxFolder()
 		{
-			string home = Environment.GetEnvironmentVariable("HOME");
-			if (string.IsNullOrEmpty(home))
-			{
-				home = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-			}
-			return Path.Combine(home, _OutboxFolderName);
+			return Path.Combine(IXVEVO.CUE.Utilities.Shell.UserHome.Folder, _OutboxFolderName);
 		}
 
 		private static void CopyToOutbox(string file, string outbox)

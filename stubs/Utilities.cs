@@ -147,12 +147,7 @@ namespace IXVEVO.CUE.Utilities.Shell
 				return Path.Combine(dataHome, "Trash");
 			}
 
-			string home = Environment.GetEnvironmentVariable("HOME");
-			if (string.IsNullOrEmpty(home))
-			{
-				home = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-			}
-			return Path.Combine(Path.Combine(Path.Combine(home, ".local"), "share"), "Trash");
+			return Path.Combine(Path.Combine(Path.Combine(UserHome.Folder, ".local"), "share"), "Trash");
 		}
 
 		private static void MoveToTrash(string path, string filesFolder, string infoFolder)
@@ -284,6 +279,25 @@ namespace IXVEVO.CUE.Utilities.Shell
 				}
 			}
 			return sb.ToString();
+		}
+	}
+}
+
+namespace IXVEVO.CUE.Utilities.Shell
+{
+	/// <summary>
+	/// The user's home folder, from HOME (so a test can point it elsewhere), else the profile folder.
+	/// The trash, the Send To outbox and the vault live under it.
+	/// </summary>
+	internal class UserHome
+	{
+		public static string Folder
+		{
+			get
+			{
+				string home = Environment.GetEnvironmentVariable("HOME");
+				return string.IsNullOrEmpty(home) ? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) : home;
+			}
 		}
 	}
 }
