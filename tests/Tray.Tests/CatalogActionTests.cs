@@ -36,7 +36,6 @@ namespace Tray.Tests
 				TrayHarness.Get<DateTimePicker>(f, "_TimePicker").Value = date;
 				TrayHarness.Get<CheckBox>(f, "_LeaveTimeCheckBox").Checked = leaveTime;
 				TrayHarness.Get<Button>(f, "_SetButton").PerformClick();
-				return true;
 			}))
 			{
 				h.Click("_SetImageDateAndTimeMenuItem");
@@ -108,7 +107,6 @@ namespace Tray.Tests
 				TrayHarness.Get<DateTimePicker>(f, "_TimePicker").Value = to;
 				shown[2] = TrayHarness.Get<Label>(f, "_ShiftedToLatest").Text;
 				TrayHarness.Get<Button>(f, "_ShiftButton").PerformClick();
-				return true;
 			}))
 			{
 				h.Click("_ShiftImageDateAndTimeMenuItem");
@@ -180,7 +178,6 @@ namespace Tray.Tests
 					messages.Add(DialogAnswerer.MessageText(f));
 				}
 				f.DialogResult = DialogResult.OK;
-				return true;
 			}))
 			{
 				command();
@@ -228,9 +225,7 @@ namespace Tray.Tests
 					Run(h, () => h.Click("_RemoveMultipleMenuItem"), null, "Sea", "Sun").ToArray());
 				Assert.Equal(new string[] { "Beach" }, Keywords.GetKeywordStringsForImage(b.CatalogID));
 
-				Run(h, () => typeof(ItemTray).GetMethod("TrayDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-					.Invoke(h.Tray, new object[] { h.Field("_TrayItemPanel"), new DragEventArgs(new DataObject(DataFormats.StringFormat, "Rock && Roll"),
-						0, 0, 0, DragDropEffects.Link, DragDropEffects.Link) }));
+				Run(h, () => h.Drop(DataFormats.StringFormat, "Rock && Roll", DragDropEffects.Link));
 				Assert.Equal(new string[] { "Beach", "Rock & Roll" }, Keywords.GetKeywordStringsForImage(a.CatalogID));
 			}
 		}

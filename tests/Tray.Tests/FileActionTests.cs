@@ -52,11 +52,7 @@ namespace Tray.Tests
 				h.Add(h.Data("multi.tif", "multi.tif"));
 				AssetBase gone = h.Add(h.Picture("gone.jpg"));
 				File.Delete(gone.PathName);
-				ArrayList messages = new ArrayList();
-				using (new DialogAnswerer(f => { messages.Add(DialogAnswerer.MessageText(f)); f.DialogResult = DialogResult.OK; return true; }))
-				{
-					h.Click("_RotateAllRightMenuItem");
-				}
+				ArrayList messages = DialogAnswerer.Messages(() => h.Click("_RotateAllRightMenuItem"));
 				Assert.Equal(3, messages.Count);
 				Assert.Equal(readOnly + ":The file is read-only, so the rotated picture cannot be saved.", messages[0]);
 				Assert.EndsWith("multi.tif:The picture has several pages or frames and cannot be rotated.", (string)messages[1]);
@@ -86,14 +82,10 @@ namespace Tray.Tests
 				AssetBase a = h.Add(h.Picture("a.jpg"));
 				AssetBase b = h.Add(h.Picture("b.png"));
 				int id = a.CatalogID;
-				string warning = null;
 				bool deleted = false;
 				h.Tray.ItemsDeleted += (s, e) => deleted = true;
-				using (new DialogAnswerer(f => { warning = DialogAnswerer.MessageText(f); f.DialogResult = DialogResult.Yes; return true; }))
-				{
-					h.Click("_DeleteAllMenuItem");
-				}
-				Assert.Equal("Are you sure you want to move these 2 items to the trash?", warning);
+				Assert.Equal(new object[] { "Are you sure you want to move these 2 items to the trash?" },
+					DialogAnswerer.Messages(() => h.Click("_DeleteAllMenuItem"), DialogResult.Yes).ToArray());
 				Assert.True(deleted);
 				Assert.Equal(0, h.Tray.Count);
 				Assert.False(File.Exists(a.PathName));
@@ -125,7 +117,6 @@ namespace Tray.Tests
 					{
 						f.DialogResult = DialogResult.Yes;
 					}
-					return true;
 				}))
 				{
 					h.Click("_DeleteAllMenuItem");
@@ -171,7 +162,6 @@ namespace Tray.Tests
 				{
 					TrayHarness.Get<TextBox>(f, "_BaseFileNameTextBox").Text = " Trip ";
 					f.DialogResult = DialogResult.OK;
-					return true;
 				}))
 				{
 					h.Click("_RenameAllMenuItem");
@@ -247,7 +237,6 @@ namespace Tray.Tests
 						prompt = DialogAnswerer.MessageText(f);
 						f.DialogResult = DialogResult.Yes;
 					}
-					return true;
 				}))
 				{
 					h.Click("_ResizeAllMenuItem");
@@ -282,7 +271,6 @@ namespace Tray.Tests
 					messages.Add(DialogAnswerer.MessageText(f));
 					f.DialogResult = answer;
 				}
-				return true;
 			}))
 			{
 				dlg.ShowDialog();

@@ -112,9 +112,17 @@ namespace Tray.Tests
 			Menu(menuItem).PerformClick();
 		}
 
+		/// <summary>Drops the data on the tray's item panel, as a drag and drop ends there.</summary>
+		public void Drop(string format, object data, DragDropEffects effect)
+		{
+			DragEventArgs e = new DragEventArgs(new DataObject(format, data), 0, 0, 0, effect, effect);
+			typeof(ItemTray).GetMethod("TrayDragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(Tray, new object[] { Field("_TrayItemPanel"), e });
+		}
+
 		public object Field(string name)
 		{
-			return typeof(ItemTray).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Tray);
+			return Get<object>(Tray, name);
 		}
 
 		public MenuItem Menu(string name)
@@ -140,16 +148,16 @@ namespace Tray.Tests
 	}
 
 	/// <summary>
-	/// Answers modal dialogs from a WinForms timer: each tick, the first open form that the
-	/// handler accepts is answered.
+	/// Answers modal dialogs from a WinForms timer: each tick hands the first new open modal
+	/// form to the handler.
 	/// </summary>
 	public class DialogAnswerer : IDisposable
 	{
 		private readonly Timer _Timer = new Timer();
-		private readonly Func<Form, bool> _Handler;
+		private readonly Action<Form> _Handler;
 		public readonly ArrayList Seen = new ArrayList();
 
-		public DialogAnswerer(Func<Form, bool> handler)
+		public DialogAnswerer(Action<Form> handler)
 		{
 			_Handler = handler;
 			_Timer.Interval = 100;
@@ -171,6 +179,17 @@ namespace Tray.Tests
 					return;
 				}
 			}
+		}
+
+		/// <summary>Runs the command, answering each message box it shows; returns their texts.</summary>
+		public static ArrayList Messages(Action command, DialogResult answer = DialogResult.OK)
+		{
+			ArrayList messages = new ArrayList();
+			using (new DialogAnswerer(f => { messages.Add(MessageText(f)); f.DialogResult = answer; }))
+			{
+				command();
+			}
+			return messages;
 		}
 
 		/// <summary>The text a message box shows.</summary>

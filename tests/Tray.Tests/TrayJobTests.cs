@@ -80,15 +80,8 @@ namespace Tray.Tests
 				string text = Path.Combine(h.Dir, "notes.xyz");
 				File.WriteAllText(text, "x");
 				string jpg = h.Picture("a.jpg");
-				string message = null;
-				using (new DialogAnswerer(f => { message = DialogAnswerer.MessageText(f); f.DialogResult = DialogResult.OK; return true; }))
-				{
-					DataObject data = new DataObject(DataFormats.FileDrop, new string[] { text, jpg });
-					DragEventArgs e = new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-					typeof(ItemTray).GetMethod("TrayDragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
-						.Invoke(h.Tray, new object[] { h.Field("_TrayItemPanel"), e });
-				}
-				Assert.Contains("not supported", message);
+				ArrayList messages = DialogAnswerer.Messages(() => h.Drop(DataFormats.FileDrop, new string[] { text, jpg }, DragDropEffects.Copy));
+				Assert.Equal(new object[] { "This file type is not supported: " + text }, messages.ToArray());
 				Assert.Equal(1, h.Tray.Count);
 				Assert.True(h.Tray.IsHeld(jpg));
 			}
@@ -137,12 +130,8 @@ namespace Tray.Tests
 				h.Add(h.Picture("a.jpg"));
 				AssetBase b = h.Add(h.Picture("b.jpg"));
 				h.Add(h.Picture("c.jpg"));
-				string message = null;
-				using (new DialogAnswerer(f => { message = DialogAnswerer.MessageText(f); f.DialogResult = DialogResult.OK; return true; }))
-				{
-					((Button)h.Field("_ClearButton")).PerformClick();
-				}
-				Assert.Equal("Select an item to remove first.", message);
+				Assert.Equal(new object[] { "Select an item to remove first." },
+					DialogAnswerer.Messages(() => ((Button)h.Field("_ClearButton")).PerformClick()).ToArray());
 				Assert.Equal(3, h.Tray.Count);
 
 				h.Tray.SelectItem(b);
@@ -200,9 +189,7 @@ namespace Tray.Tests
 				t.GetField("_DragDropInitiated", nonPublic).SetValue(h.Tray, true);
 				t.GetField("_TrayMouseDownFileIndex", nonPublic).SetValue(h.Tray, 0);
 				((Control)h.Field("_TraySortPanel")).Tag = 3;
-				DataObject data = new DataObject(DataFormats.FileDrop, new string[] { c.PathName });
-				t.GetMethod("TrayDragDrop", nonPublic).Invoke(h.Tray, new object[] { h.Field("_TrayItemPanel"),
-					new DragEventArgs(data, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move) });
+				h.Drop(DataFormats.FileDrop, new string[] { c.PathName }, DragDropEffects.Move);
 				Assert.Equal(new AssetBase[] { b, a, c }, h.Tray.AllItems().ToArray());
 				Assert.Equal(2, reordered);
 			}
