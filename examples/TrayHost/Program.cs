@@ -2,6 +2,7 @@
 // the pictures named on the command line.
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using IXVEVO.CUE.Gallery.Asset;
 using IXVEVO.CUE.Gallery.Framework.Tray;
@@ -36,7 +37,7 @@ namespace TrayHost
 			AssetList assets = new AssetList();
 			foreach (string path in args)
 			{
-				assets.Add(AssetBase.CreateAsset(path));
+				assets.Add(AssetBase.CreateAsset(Path.GetFullPath(path)));
 			}
 			tray.AddItem(assets);
 
