@@ -24,7 +24,8 @@ namespace IXVEVO.CUE.Gallery.ImageManager
 	public class CatalogValidator
 	{
 		/// <summary>Catalogues the file once and returns its id; a camera's picture (one whose
-		/// file carries EXIF DateTimeOriginal) is marked as a photographic original.</summary>
+		/// file carries EXIF DateTimeOriginal) is marked as a photographic original and gets its
+		/// date from the tray's thumbnail pass, any other file is dated by its last write time.</summary>
 		public int ValidateImage(CatalogValidatorOperation operation, string path)
 		{
 			return ImageManager.Catalogue(path);
@@ -56,8 +57,13 @@ namespace IXVEVO.CUE.Gallery.ImageManager
 			}
 			CatalogEntry entry = new CatalogEntry();
 			entry.PathName = full;
-			entry.PhotographicOriginal = File.Exists(full) && AssetTypes.IsStillImage(full) &&
+			bool exists = File.Exists(full);
+			entry.PhotographicOriginal = exists && AssetTypes.IsStillImage(full) &&
 				ExifReader.DateTimeOriginal(full) != null;
+			if (exists && !entry.PhotographicOriginal)
+			{
+				entry.DateTimeOriginal = File.GetLastWriteTime(full);
+			}
 			Catalog[_NextID] = entry;
 			return _NextID++;
 		}
@@ -72,7 +78,7 @@ namespace IXVEVO.CUE.Gallery.ImageManager
 			return entry;
 		}
 
-		/// <summary>The picture's date; 1899-12-30 when it has none.</summary>
+		/// <summary>The picture's date; 1899-12-30 when it has none yet.</summary>
 		public static object GetImageData(ImageTagRead tag, int id)
 		{
 			return Entry(id).DateTimeOriginal;

@@ -62,6 +62,14 @@ namespace Tray.Tests
 			}
 		}
 
+		/// <summary>A picture without EXIF whose file was last written at the given time.</summary>
+		private static string PictureWrittenAt(TrayHarness h, string name, DateTime written)
+		{
+			string path = h.Picture(name);
+			File.SetLastWriteTime(path, written);
+			return path;
+		}
+
 		[Fact]
 		public void SetDate_LeaveTimeKeepsEachItemsTimeOfDay()
 		{
@@ -69,11 +77,13 @@ namespace Tray.Tests
 			{
 				AssetBase a = h.Add(h.Picture("a.jpg"));
 				AssetBase b = h.Add(h.Picture("b.jpg"));
+				AssetBase c = h.Add(PictureWrittenAt(h, "c.jpg", new DateTime(2020, 3, 1, 8, 15, 0)));
 				SetDate(a, new DateTime(2021, 6, 15, 14, 5, 9));
 				SetDate(b, new DateTime(2022, 1, 1, 8, 0, 0));
 				SetDateFromMenu(h, new DateTime(2020, 5, 6, 7, 8, 9), true);
 				Assert.Equal(new DateTime(2020, 5, 6, 14, 5, 9), DateOf(a));
 				Assert.Equal(new DateTime(2020, 5, 6, 8, 0, 0), DateOf(b));
+				Assert.Equal(new DateTime(2020, 5, 6, 8, 15, 0), DateOf(c));
 			}
 		}
 
@@ -126,17 +136,20 @@ namespace Tray.Tests
 			{
 				AssetBase a = h.Add(h.Picture("a.jpg"));
 				AssetBase b = h.Add(h.Picture("b.jpg"));
+				AssetBase c = h.Add(PictureWrittenAt(h, "c.jpg", new DateTime(2021, 6, 17, 8, 15, 0)));
 				SetDate(a, new DateTime(2021, 6, 16, 10, 0, 0));
 				SetDate(b, new DateTime(2021, 6, 15, 14, 5, 9));
 				bool changed = false;
 				h.Tray.ItemsChangedDates += (s, e) => changed = true;
 				string[] shown = ShiftFromMenu(h, new DateTime(2021, 6, 20, 14, 5, 9));
 				Assert.Equal(Text(new DateTime(2021, 6, 15, 14, 5, 9)), shown[0]);
-				Assert.Equal(Text(new DateTime(2021, 6, 16, 10, 0, 0)), shown[1]);
-				Assert.Equal(Text(new DateTime(2021, 6, 21, 10, 0, 0)), shown[2]);
+				Assert.Equal(Text(new DateTime(2021, 6, 17, 8, 15, 0)), shown[1]);
+				Assert.Equal(Text(new DateTime(2021, 6, 22, 8, 15, 0)), shown[2]);
 				Assert.True(changed);
 				Assert.Equal(new DateTime(2021, 6, 21, 10, 0, 0), DateOf(a));
 				Assert.Equal(new DateTime(2021, 6, 20, 14, 5, 9), DateOf(b));
+				Assert.Equal(new DateTime(2021, 6, 22, 8, 15, 0), DateOf(c));
+				Assert.Equal(Text(new DateTime(2021, 6, 22, 8, 15, 0)), ShiftFromMenu(h, new DateTime(2021, 6, 20, 14, 5, 9))[1]);
 			}
 		}
 
