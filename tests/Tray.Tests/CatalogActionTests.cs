@@ -97,9 +97,8 @@ namespace Tray.Tests
 			}
 			using (TrayHarness h = new TrayHarness())
 			{
-				string plain = h.Picture("plain.jpg");
-				File.SetLastWriteTime(plain, new DateTime(2018, 3, 4, 5, 6, 7));
-				h.Add(plain);
+				AssetBase plain = h.Add(PictureWrittenAt(h, "plain.jpg", new DateTime(2018, 3, 4, 5, 6, 7)));
+				SetDate(plain, new DateTime(1899, 12, 30));
 				Assert.Equal(new DateTime(2018, 3, 4, 5, 6, 7), SetDateFromMenu(h, DateTime.Now, false));
 			}
 		}
