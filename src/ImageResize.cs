@@ -124,31 +124,32 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
             {
                 if (File.Exists(oldFileName))
                 {
-                    IXVEVO.CUE.ImageLibrary.Drawing.Bitmap bmpFile = new IXVEVO.CUE.ImageLibrary.Drawing.Bitmap(oldFileName);
-
-                    if (maintainAspectRatio)
+                    using (IXVEVO.CUE.ImageLibrary.Drawing.Bitmap bmpFile = new IXVEVO.CUE.ImageLibrary.Drawing.Bitmap(oldFileName))
                     {
-                        reducedImgSize = IXVEVO.CUE.Utilities.Drawing.DrawingUtil.CalculateReducedSize(bmpFile.Size,
-                                                                                  Math.Max(resizedImageSize.Width, resizedImageSize.Height),
-                                                                                  Math.Min(resizedImageSize.Width, resizedImageSize.Height));
-                    }
-                    else
-                    {
-                        reducedImgSize = this.WithoutMaintainAspectRatio(bmpFile.Size, resizedImageSize);
-                    }
+                        if (maintainAspectRatio)
+                        {
+                            reducedImgSize = IXVEVO.CUE.Utilities.Drawing.DrawingUtil.CalculateReducedSize(bmpFile.Size,
+                                                                                      Math.Max(resizedImageSize.Width, resizedImageSize.Height),
+                                                                                      Math.Min(resizedImageSize.Width, resizedImageSize.Height));
+                        }
+                        else
+                        {
+                            reducedImgSize = this.WithoutMaintainAspectRatio(bmpFile.Size, resizedImageSize);
+                        }
 
-                    if (changeFileExtension)
-                    {
-                        // Only the name changes here, e.g. "a.png" becomes "a.jpg".
-                        newFileName = Path.ChangeExtension(newFileName, _JPEGExtension);
+                        if (changeFileExtension)
+                        {
+                            // Only the name changes here, e.g. "a.png" becomes "a.jpg".
+                            newFileName = Path.ChangeExtension(newFileName, _JPEGExtension);
+                        }
+
+                        // The scale happens before the save, so the file written always has the
+                        // reduced size.
+                        bmpFile.Scale(reducedImgSize);
+                        bmpFile.Save(newFileName);
+
+                        bmpFile.Dispose();
                     }
-
-                    // The scale happens before the save, so the file written always has the
-                    // reduced size.
-                    bmpFile.Scale(reducedImgSize);
-                    bmpFile.Save(newFileName);
-
-                    bmpFile.Dispose();
                 }
                 else
                 {
@@ -204,26 +205,29 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                 // convert height and width in pixles
                 try
                 {
-                    // If the source cannot be read here, the conversion is skipped and the
-                    // percentage values go on as a pixel size.
+                    // If the source cannot be read here, the caller gets the error; the
+                    // percentage values never go on as a pixel size.
                     using (System.Drawing.Image original = System.Drawing.Image.FromFile(sourceFile))
                     {
                         resizedImageSize = ConverPercToPixel(original.Size, resizedImageSize, maintainAspectRatio);
                     }
                 }
                 catch
-                { }
+                {
+                    throw;
+                }
             }
             
             try
             {
-                // Any exception from the resize, including a missing source file, ends here and is
-                // not passed to the caller.
+                // Any exception from the resize, including a missing source file, is passed on to
+                // the caller.
                 ResizeImage(sourceFile, newFileName,
                     resizedImageSize, maintainAspectRatio, changeFileExtension);
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -366,6 +366,11 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 				{
 					components.Dispose();
 				}
+				if (_GenerateThumbnailTimer != null)
+				{
+					_GenerateThumbnailTimer.Dispose();
+				}
+				DigitalNegative.Recovering -= new DigitalNegative.RecoveringHandler( DigitalNegative_Recovering );
 			}
 			base.Dispose( disposing );
 		}
@@ -2065,11 +2070,15 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 
 				if (atIndex >= 0 && atIndex < _ItemTrayFileList.Count)
 				{
+					// The selection stays on its item, wherever the move shifts it.
+					object selected = (_CurrentSelection >= 0 && _CurrentSelection < _ItemTrayFileList.Count) ?
+						_ItemTrayFileList[_CurrentSelection] : null;
 					ItemTrayFile xchange = 
 						(ItemTrayFile)_ItemTrayFileList[i];
 					_ItemTrayFileList.RemoveAt(i);
 					_ItemTrayFileList.Insert(atIndex, xchange);
 					i = atIndex;
+					_CurrentSelection = _ItemTrayFileList.IndexOf(selected);
 				}
 
 				if (bSelected)
@@ -2084,6 +2093,11 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			if (atIndex >= 0 && atIndex < _ItemTrayFileList.Count)
 			{
 				_ItemTrayFileList.Insert(atIndex, itemtrayfile);
+				// An insertion at or before the selection shifts the selected item up by one.
+				if (atIndex <= _CurrentSelection)
+				{
+					_CurrentSelection += 1;
+				}
 			}
 				
 			else
@@ -2104,7 +2118,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
             
 			if (bSelected)
 			{
-				SelectItem(_ItemTrayFileList.Count - 1, false);
+				SelectItem(_ItemTrayFileList.IndexOf(itemtrayfile), false);
 			}
 
 			EnableDisableButtons();
@@ -2293,6 +2307,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 
 							NewItemSelected(this, newEvent);
 						}
+						this._CurrentSelection = -1;
 					}
 				}
                 
@@ -2351,6 +2366,15 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			object tempItemTrayFile = _ItemTrayFileList[i];
 			_ItemTrayFileList[i] = _ItemTrayFileList[j];
 			_ItemTrayFileList[j] = tempItemTrayFile;
+			// The selection stays on its item.
+			if (_CurrentSelection == i)
+			{
+				_CurrentSelection = j;
+			}
+			else if (_CurrentSelection == j)
+			{
+				_CurrentSelection = i;
+			}
 
 			DisplayThumbnails();
 			if (this.ItemsReordered != null)
@@ -3417,6 +3441,8 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 				_ItemTrayPanelList.Remove(itp);
 				_TrayItemPanel.Controls.Remove(itp.pl);
 				_TrayItemPanel.Controls.Remove(itp.shadowPanel);
+				itp.pl.Dispose();
+				itp.shadowPanel.Dispose();
 				itp = null;
 			}
 		}	// private void AdjustPanelCount()
@@ -3561,6 +3587,11 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			{
 				filesIndex = 0;
 			}
+			// Files scrolled off before the first panel have no panel either.
+			for (int x = 0; x < filesIndex && x < _ItemTrayFileList.Count; x++)
+			{
+				((ItemTrayFile)_ItemTrayFileList[x]).itp = null;
+			}
 
 			_TrayItemPanel.SuspendLayout();
 			for (int x = 0; x < _ItemTrayPanelList.Count; x++)
@@ -3662,8 +3693,8 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 					itp.shadowPanel.Visible = true;
 					itp.pb.Refresh();
 					itp.itf = itf;
-					// The panel and the file link to each other. Files past the end of the pool
-					// get their itp cleared below, so a non-null itp means the file is on a panel
+					// The panel and the file link to each other. Files before and past the pool's
+					// range get their itp cleared, so a non-null itp means the file is on a panel
 					// right now.
 					itf.itp = itp;
 				}

@@ -198,6 +198,10 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 				{
 					components.Dispose();
 				}
+				if(_ToolTip != null)
+				{
+					_ToolTip.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}

@@ -675,10 +675,9 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                     dir = dir.TrimEnd(new char[] { Path.DirectorySeparatorChar });
                 }
 
-                // This throws IndexOutOfRange when the name has no characters before the
-                // extension. The outer catch then returns the path unchanged.
-                char lastChar = filename[filename.Length - 1];
-                if (!IsNumber(lastChar.ToString()))
+                // A name with no characters before the extension gets "_1" too, so ".jpg" becomes
+                // "_1.jpg".
+                if (filename.Length == 0 || !IsNumber(filename[filename.Length - 1].ToString()))
                 {
                     filename = filename + "_" + 1;
                     nfilename = dir + Path.DirectorySeparatorChar + filename + fileExt;
@@ -734,9 +733,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                 {
                     string newFilePath = GetNewFileNameEx(filePath);
                     // This recurses until a name that does not exist is found. Each step rewrites
-                    // only the last "_n" suffix. If GetNewFileNameEx returns its input unchanged
-                    // (for example, a name with nothing before the extension), an existing file
-                    // makes this recursion never end.
+                    // only the last "_n" suffix.
                     return GenerateUniqueFileName(newFilePath);
                 }
             }
@@ -954,10 +951,10 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 
                         if (changeFileExtension)
                         {
-                            // The extension is changed after the unique-name check, so a ".jpg"
-                            // name produced here can still collide with an existing file and be
-                            // written over.
+                            // The ".jpg" name gets its own unique-name check, so that it does not
+                            // write over an existing file either.
                             newFileName = Path.ChangeExtension(newFileName, _JPEGExtension);
+                            newFileName = GenerateUniqueFileName(newFileName);
                         }
                         originalImg.Scale(resizedImgSize);
                         originalImg.Save(newFileName);
@@ -1143,10 +1140,10 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                     {
                         try
                         {
-                            ChangeFileAttributes(oldFilePath);
+                            ChangeFileAttributes(newFilePath);
                             // Non-photo files are copied unchanged rather than resized, and they
-                            // overwrite any existing file at the destination. The read-only
-                            // attribute is cleared on the source, not on the destination.
+                            // overwrite any existing file at the destination, whose read-only
+                            // attribute is cleared first.
                             System.IO.File.Copy(oldFilePath, newFilePath, true);
                         }
                         catch
@@ -1169,7 +1166,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                     {
                         try
                         {
-                            ChangeFileAttributes(oldFilePath);
+                            ChangeFileAttributes(newFilePath);
                             System.IO.File.Copy(oldFilePath, newFilePath, true);
                         }
                         catch
@@ -1757,18 +1754,18 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
         /// <param name="e">EventArgs</param>
         private void _WidthPixelTextBox_TextChanged(object sender, EventArgs e)
         {
-            if (_MaintainProportionsCheckBox.Checked)
+            // Only the field the user can edit drives the other one. The field that follows is
+            // disabled by the Enter handlers, so its own change writes nothing back.
+            if (_MaintainProportionsCheckBox.Checked && _WidthPixelTextBox.Enabled)
             {
-                if (_WidthPixelTextBox.Text.Trim() != "")
+                int width;
+                // Text that is not a whole number (pasted, say) changes nothing here;
+                // ValidateValues refuses it when the pictures are resized.
+                if (int.TryParse(_WidthPixelTextBox.Text.Trim(), out width))
                 {
-                    // The KeyPress filter and the MaxLength of 4 keep this text to at most four
-                    // digits in normal typing. Text that arrives by other means and is not all
-                    // digits makes Convert.ToInt32 throw here, and this handler does not catch it.
-                    int width = Convert.ToInt32(_WidthPixelTextBox.Text.Trim());
                     // The factor 0.75 holds a 4:3 ratio, so a width of 640 gives a height of 480
                     // and a width of 1000 gives 750. The cast truncates, so a width of 3 gives a
-                    // height of 2. Setting the height text raises the height handler, which writes
-                    // the width back at 4/3.
+                    // height of 2.
                     int adjHeightVal = (int)((0.75f) * (int)width);
                     _HeightPixelTextBox.Text = adjHeightVal.ToString();
                 }
@@ -1782,15 +1779,13 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
         /// <param name="e">EventArgs</param>
         private void _HeightPixelTextBox_TextChanged(object sender, EventArgs e)
         {
-            if (_MaintainProportionsCheckBox.Checked)
+            if (_MaintainProportionsCheckBox.Checked && _HeightPixelTextBox.Enabled)
             {
-                if (_HeightPixelTextBox.Text.Trim() != "")
+                int height;
+                if (int.TryParse(_HeightPixelTextBox.Text.Trim(), out height))
                 {
-                    int height = Convert.ToInt32(_HeightPixelTextBox.Text.Trim());
                     // The factor 1.3333334 is 4/3, the inverse of the width handler's 0.75, so
-                    // typing a height of 480 yields a width of 640. Setting the width text raises
-                    // its TextChanged, which writes the height back as 0.75 * 640 = 480, so values
-                    // that round cleanly settle after one round trip.
+                    // typing a height of 480 yields a width of 640.
                     int adjWidthVal = (int)((1.3333334f) * (int)height);
                     _WidthPixelTextBox.Text = adjWidthVal.ToString();
                 }

@@ -45,13 +45,14 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
       catch (System.ArgumentException exception)
       {
         System.Diagnostics.Trace.WriteLine("SetImageDate exception while trying to initialize date with the image date - message: " + exception.Message);
-        // Might happen if start is a date before this particular calendar control supports - try back a day
+        // Might happen if start is a date before this particular calendar control supports - try its first date
         try
         {
-          // The pickers may reject a date outside their supported range, so one day earlier is
-          // tried first. If that also fails, today's date is used. If that fails too, the pickers
-          // keep their designer defaults.
-          start = start.AddDays(-1.0);
+          // The pickers may reject a date outside their supported range, so a date before it is
+          // moved to the earliest date they take, and any other date one day earlier. If that
+          // also fails, today's date is used. If that fails too, the pickers keep their designer
+          // defaults.
+          start = (start < _MonthCalendar.MinDate) ? _MonthCalendar.MinDate : start.AddDays(-1.0);
           _TimePicker.Value = start;
           _MonthCalendar.Value = start;
         }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using IXVEVO.CUE.Gallery.Asset;
 using IXVEVO.CUE.Gallery.Framework.Tray;
@@ -310,6 +311,29 @@ namespace Tray.Tests
 		}
 
 		[Fact]
+		public void ResizeAllDialog_KeptProportionsFollowTheFieldBeingTyped()
+		{
+			using (TrayHarness h = new TrayHarness())
+			{
+				h.Add(h.Picture("a.jpg", 200, 100));
+				ResizeAllDialog dlg = new ResizeAllDialog(h.Tray.AllItems(), h.Tray);
+				Pixels("640", "480", true)(dlg);
+				TextBox width = TrayHarness.Get<TextBox>(dlg, "_WidthPixelTextBox");
+				TextBox height = TrayHarness.Get<TextBox>(dlg, "_HeightPixelTextBox");
+				typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(width, new object[] { EventArgs.Empty });
+				width.Text = "1";
+				Assert.Equal("1", width.Text);
+				Assert.Equal("0", height.Text);
+				width.Text = "641";
+				Assert.Equal("641", width.Text);
+				Assert.Equal("480", height.Text);
+				width.Text = "64a";
+				Assert.Equal("480", height.Text);
+				dlg.Dispose();
+			}
+		}
+
+		[Fact]
 		public void ResizeAllDialog_PresetsAndPercentKeepEachOrientation()
 		{
 			using (TrayHarness h = new TrayHarness())
@@ -349,6 +373,7 @@ namespace Tray.Tests
 			using (TrayHarness h = new TrayHarness())
 			{
 				h.Add(h.Picture("a.jpg", 300, 200));
+				h.Add(h.Picture("b.png", 300, 200));
 				Action<Form> pixels = Pixels("100", "50", false);
 				Resize(h, pixels);
 				Resize(h, pixels);
@@ -356,6 +381,23 @@ namespace Tray.Tests
 				Assert.Equal(new Size(100, 50), TrayHarness.SizeOf(Path.Combine(h.Dir, "a_100x50.jpg")));
 				Assert.True(File.Exists(Path.Combine(h.Dir, "a_100x50_1.jpg")));
 				Assert.True(File.Exists(Path.Combine(h.Dir, "a_100x50_2.jpg")));
+				Assert.True(File.Exists(Path.Combine(h.Dir, "b_100x50_1.jpg")));
+				Assert.True(File.Exists(Path.Combine(h.Dir, "b_100x50_2.jpg")));
+
+				// Into a folder that already holds a file named only by its extension.
+				string outDir = Path.Combine(h.Dir, "out");
+				Directory.CreateDirectory(outDir);
+				File.WriteAllText(Path.Combine(outDir, ".jpg"), "kept");
+				h.Tray.ClearTray();
+				h.Add(h.Picture(".jpg", 300, 200));
+				Resize(h, f =>
+				{
+					pixels(f);
+					TrayHarness.Get<RadioButton>(f, "_SaveAllFilesRadioButton").Checked = true;
+					TrayHarness.Get<TextBox>(f, "_BrowseTextBox").Text = outDir;
+				});
+				Assert.Equal("kept", File.ReadAllText(Path.Combine(outDir, ".jpg")));
+				Assert.Equal(new Size(100, 50), TrayHarness.SizeOf(Path.Combine(outDir, "_1.jpg")));
 			}
 		}
 
@@ -400,6 +442,8 @@ namespace Tray.Tests
 			Assert.Throws<ArgumentException>(() => resize.ResizeAndSaveImageAs("", "b.jpg", new Size(10, 10), true, false, false));
 			Assert.Throws<ArgumentException>(() => resize.ResizeAndSaveImageAs("a.jpg", "", new Size(10, 10), true, false, false));
 			Assert.Throws<ArgumentException>(() => resize.ResizeAndSaveImageAs("a.jpg", "b.jpg", Size.Empty, true, false, false));
+			string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");
+			Assert.ThrowsAny<Exception>(() => resize.ResizeAndSaveImageAs(missing, "b.jpg", new Size(10, 10), true, false, false));
 		}
 	}
 }

@@ -179,9 +179,11 @@ namespace Tray.Tests
 				AssetBase c = h.Add(h.Picture("c.jpg"));
 				int reordered = 0;
 				h.Tray.ItemsReordered += (s, e) => reordered++;
+				h.Tray.SelectItem(a);
 				h.Tray.SwapItems(a, c);
 				Assert.Same(c, h.Tray.AllItems()[0]);
 				Assert.Same(a, h.Tray.AllItems()[2]);
+				Assert.Same(a, h.Tray.CurrentItem());
 
 				// Dragging the first item (c) to the marker after the last one.
 				Type t = typeof(ItemTray);

@@ -44,6 +44,10 @@ namespace Tray.Tests
 				h.Tray.RemoveItem(a[2]);
 				Assert.Equal(0, h.Tray.Count);
 				Assert.Null(reported);
+
+				AssetBase next = AssetBase.CreateAsset(h.Picture("n.jpg"));
+				h.Tray.AddItem(next, true);
+				Assert.Same(next, reported);
 			}
 		}
 
@@ -77,6 +81,28 @@ namespace Tray.Tests
 				h.Tray.AddItem(a[3], true, 0);
 				Assert.Equal(new AssetBase[] { a[3], a[0], a[2], a[1] }, h.Tray.AllItems().ToArray());
 				Assert.Equal(0, h.Tray.CurrentPosition);
+			}
+		}
+
+		[Fact]
+		public void AddingAtAnIndex_KeepsTheSelectionOnItsItem()
+		{
+			using (TrayHarness h = new TrayHarness())
+			{
+				AssetBase[] a = AddFour(h);
+				h.Tray.SelectItem(a[2]);
+				((Control)h.Field("_TraySortPanel")).Tag = 1;
+				h.Drop(DataFormats.FileDrop, new string[] { h.Picture("d.jpg") }, DragDropEffects.Copy);
+				Assert.Equal(5, h.Tray.Count);
+				Assert.Same(a[2], h.Tray.CurrentItem());
+
+				h.Tray.AddItem(a[0], false, 4);
+				Assert.Same(a[2], h.Tray.CurrentItem());
+
+				AssetBase e = AssetBase.CreateAsset(h.Picture("e.jpg"));
+				h.Tray.AddItem(e, true, 1);
+				Assert.Same(e, h.Tray.AllItems()[1]);
+				Assert.Same(e, h.Tray.CurrentItem());
 			}
 		}
 
