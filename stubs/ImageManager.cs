@@ -218,11 +218,11 @@ namespace IXVEVO.CUE.Gallery.ImageManager
 			{
 				return;
 			}
-			CreateNewKeyword(keyword);
+			string title = Titles[CreateNewKeyword(keyword) - 1];
 			CatalogEntry entry = ImageManager.Entry(id);
-			if (!entry.Keywords.Contains(Titles[Find(keyword)]))
+			if (!entry.Keywords.Contains(title))
 			{
-				entry.Keywords.Add(Titles[Find(keyword)]);
+				entry.Keywords.Add(title);
 			}
 		}
 
