@@ -155,9 +155,9 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 		public ItemTray()
 		{
 			InitializeComponent();
-			_HoldButton.Image   = ( System.Drawing.Image ) IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-holdAll.png");
-			_ClearButton.Image  = ( System.Drawing.Image ) IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-trayClear.png");
-			_ClearAllButton.Image = ( System.Drawing.Image ) IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-trayClearAll.png");
+			_HoldButton.Image   = IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-holdAll.png");
+			_ClearButton.Image  = IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-trayClear.png");
+			_ClearAllButton.Image = IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-trayClearAll.png");
 
 			_FrameworkResources  = FrameworkResourcesFactory.Resources;
 			_MySelectionsSingleString     = _FrameworkResources.StringResourceManager.GetString(FrameworkResources.Resources.MySelectionsSingleImage);
@@ -209,7 +209,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			_TraySortPanel.Visible = false;
 			// The sort marker's Tag holds the insertion index for a drop. -1 means no insertion
 			// point.
-			_TraySortPanel.Tag     = (int)-1;
+			_TraySortPanel.Tag     = -1;
 			_TrayItemPanel.Controls.Add(_TraySortPanel);
 
 			_TrayItemPanel.Paint  += new PaintEventHandler(this.TrayItemPanel_Paint);
@@ -244,8 +244,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			try
 			{
 				// Create the keyword.
-				string kwt = string.Empty;
-				kwt = _FrameworkResources.StringResourceManager.GetString( FrameworkResources.Resources.KeywordFavorites );
+				string kwt = _FrameworkResources.StringResourceManager.GetString( FrameworkResources.Resources.KeywordFavorites );
 				Keywords.KeywordFavorites = kwt;
 				bool bExists = Keywords.KeywordExists(kwt);
 				if ( ! bExists )
@@ -1452,11 +1451,11 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 		{
 			_TrayOpen  = IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID( "fw\\fw-minus.png");
 			_TrayClose = IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID( "fw\\fw-plus.png");
-			_TipButton.Image = (Image) IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID( "fw\\fw-tipHelpDarkBg.png");
-			_VideoImage =   (Image)IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-videoimage.png");
+			_TipButton.Image = IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID( "fw\\fw-tipHelpDarkBg.png");
+			_VideoImage = IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-videoimage.png");
 			try
 			{
-				_HeldImage = (Image)IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-traycheck.png");
+				_HeldImage = IXVEVO.CUE.Skinning.OneVoiceSkin.Skin.GetBitmapByID("fw\\fw-traycheck.png");
 			}
 			catch
 			{
@@ -2512,7 +2511,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 				}
 				else if (_ItemTrayFileList.Count == 0)
 				{
-					_TraySortPanel.Tag     = (int)-1;
+					_TraySortPanel.Tag     = -1;
 				}
 
 				if (_DragDropInitiated)
@@ -2525,7 +2524,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 					{
 						e.Effect = DragDropEffects.None;
 						_TraySortPanel.Visible = false;
-						_TraySortPanel.Tag = (int)-1;
+						_TraySortPanel.Tag = -1;
 						return;
 					}
 				}
@@ -2598,7 +2597,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 							}
 
 							ItemTrayFile itf = 
-								(ItemTrayFile)_ItemTrayFileList[(int)_TrayMouseDownFileIndex];
+								(ItemTrayFile)_ItemTrayFileList[_TrayMouseDownFileIndex];
 							_ItemTrayFileList.RemoveAt(_TrayMouseDownFileIndex);
 							_ItemTrayFileList.Insert(insert, itf);
 						}
@@ -2760,7 +2759,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 						DragDropEffects.Move | DragDropEffects.Copy);
 					_DragDropInitiated = false;
 					_TraySortPanel.Visible = false;
-					_TraySortPanel.Tag = (int)-1;
+					_TraySortPanel.Tag = -1;
 
 					// A drop target may have moved the files. Items whose files no longer exist
 					// are removed from the tray and from the catalog.
@@ -2891,7 +2890,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 						if (_TraySortPanel.Visible == true)
 						{
 							_TraySortPanel.Visible = false;
-							_TraySortPanel.Tag = (int)-1;
+							_TraySortPanel.Tag = -1;
 						}
 					}
 					if (show)
