@@ -784,7 +784,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			dateTime = now;
 			bool first = false;
 			start = end = now;
-			for (int num1 = 0; num1 < _ItemTrayFileList.Count; ++num1)
+			for (int x = 0; x < _ItemTrayFileList.Count; ++x)
 			{
 				try
 				{
@@ -792,7 +792,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 					// zero date, is treated as "no date".
 					dateTime = (DateTime) ImageManager.ImageManager.GetImageData
 						(ImageManager.ImageManager.ImageTagRead.EXIFDateTimeOriginal,
-						((ItemTrayFile)_ItemTrayFileList[num1]).Asset.CatalogID);
+						((ItemTrayFile)_ItemTrayFileList[x]).Asset.CatalogID);
 					if (DateTime.Compare(dateTime, minValue) == 0)
 					{
 						// The file is only re-read for its EXIF date while the background
@@ -800,9 +800,9 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 						// GenerateThumbnail EXIF fields read just below.
 						if (!GenerateThumbnail.Active)
 						{
-							GenerateThumbnail.DeleteThumbnail(((ItemTrayFile)_ItemTrayFileList[num1]).Asset.PathName);
+							GenerateThumbnail.DeleteThumbnail(((ItemTrayFile)_ItemTrayFileList[x]).Asset.PathName);
 							LEAD.Drawing.Image image = GenerateThumbnail.GenerateThumbnailInForeground
-									   (((ItemTrayFile)_ItemTrayFileList[num1]).Asset.PathName, 160, 160);
+									   (((ItemTrayFile)_ItemTrayFileList[x]).Asset.PathName, 160, 160);
 							if (image != null)
 							{
 								image.Dispose();
@@ -825,7 +825,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 						{
 							try
 							{
-								dateTime = File.GetLastWriteTime(((ItemTrayFile)_ItemTrayFileList[num1]).Asset.PathName);
+								dateTime = File.GetLastWriteTime(((ItemTrayFile)_ItemTrayFileList[x]).Asset.PathName);
 							}
 							catch
 							{
@@ -1994,7 +1994,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 					
 					// During a bulk add, the count label and scroll extent are refreshed every 10
 					// items, not on each one.
-					if (_ItemTrayFileList.Count % _LeftSpacing == 0)
+					if (_ItemTrayFileList.Count % 10 == 0)
 					{
 						UpdateSelectedCount (_ItemTrayFileList.Count);
 						AddBottomPanel();
@@ -3318,7 +3318,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 
 		public void VerifyAllThumbnailsUpToDate()
 		{
-			bool gotScary = false;
+			bool staleFound = false;
 
 			// Does nothing when the thumbnail cache is off.
 			if ( !( IXVEVO.CUE.Gallery.Thumbnails.GenerateThumbnail.CacheEnabled ) )
@@ -3341,7 +3341,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 					{
 						deleted.Add( itf.Asset );
 					}
-					gotScary = true;
+					staleFound = true;
 					// Disposing a stale thumbnail leaves it null, so DisplayThumbnails queues it
 					// for the timer to regenerate.
 					itf.Asset.DisposeThumbnail(true);
@@ -3358,7 +3358,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			if ( deleted.Count != 0 )
 				RemoveItem( deleted );
 
-			if (gotScary)
+			if (staleFound)
 			{
 				DisplayThumbnails();
 			}
@@ -4076,52 +4076,52 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 				// The favourites check is set only when every item's keyword list contains the
 				// favourites keyword. Any item without keywords, or an empty tray, clears it. This
 				// overrides the single-item result above.
-				bool Found = false;
-				bool Got = true;
+				bool itemWithoutFavorite = false;
+				bool noItemWithFavorite = true;
 				System.Text.StringBuilder keys = new System.Text.StringBuilder();
 
 				for (int ind = 0; ind < _ItemTrayFileList.Count; ++ind)
 				{
 					keys.Length = 0;
-					string[] lt = IXVEVO.CUE.Gallery.ImageManager.Keywords.GetKeywordStringsForImage
+					string[] itemKeywords = IXVEVO.CUE.Gallery.ImageManager.Keywords.GetKeywordStringsForImage
 						(((ItemTrayFile)_ItemTrayFileList[ind]).Asset.CatalogID);
 					
-					if ( lt == null )
+					if ( itemKeywords == null )
 					{
-						Found = true;
+						itemWithoutFavorite = true;
 						break;
 					} 
 					else
 					{
-						for ( int i = 0; i < lt.Length; i++ )
+						for ( int i = 0; i < itemKeywords.Length; i++ )
 						{
-							keys.Append(lt[i]);
+							keys.Append(itemKeywords[i]);
 							keys.Append(",");
 						}
 
 						if ( keys.ToString().IndexOf(Keywords.KeywordFavorites) != -1 )
 						{
-							Got = false;
+							noItemWithFavorite = false;
 						} 
 						else
 						{
-							Found = true;
+							itemWithoutFavorite = true;
 						}
 
-						if ( Got ) 
+						if ( noItemWithFavorite ) 
 							break;
-						if ( Found )
+						if ( itemWithoutFavorite )
 							break;
 					}
 				}
 				
-				if ( Found )
+				if ( itemWithoutFavorite )
 				{
 					_FavoritesMenuItem.Checked = false;
 				} 
 				else
 				{
-					if ( Got )
+					if ( noItemWithFavorite )
 					{
 						_FavoritesMenuItem.Checked = false;
 					} 
@@ -4496,8 +4496,8 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			int effect = 1;
 			// A "Preferred DropEffect" of 1 is the shell's DROPEFFECT_COPY, so pasting the files
 			// copies them.
-			byte[] moveEffect = BitConverter.GetBytes(effect);
-			MemoryStream dropEffect = new MemoryStream(moveEffect);
+			byte[] copyEffect = BitConverter.GetBytes(effect);
+			MemoryStream dropEffect = new MemoryStream(copyEffect);
 			data.SetData ("Preferred DropEffect", dropEffect);
 			// false means the data is not kept on the clipboard after the application exits.
 			Clipboard.SetDataObject(data, false);
