@@ -695,7 +695,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                         // The second argument is the radix, so the suffix is parsed as base 10
                         // into a 16-bit value. A suffix above 32767 throws, and "_1" is appended
                         // instead.
-                        int inum = Convert.ToInt16(sstr, _AppendCharToNewFileName);
+                        int inum = Convert.ToInt16(sstr, 10);
                         inum++;
                         // A parsed suffix of 0 would become 1 after the increment, so it is bumped
                         // to 2. For example, "pic_0" becomes "pic_2", and "pic_7" becomes "pic_8".
@@ -838,8 +838,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
             }
             else
             {
-                Size resizeImgSize1 = new Size(pixelWidth, pixelHeight);
-                returnedSize = WithoutMaintainAspectRatio(originalImgSize, resizeImgSize1);
+                returnedSize = WithoutMaintainAspectRatio(originalImgSize, new Size(pixelWidth, pixelHeight));
             }
 
             return returnedSize;
@@ -1258,7 +1257,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 
                     try
                     {
-                        int i = int.Parse(_WidthPixelTextBox.Text.ToString());
+                        int i = int.Parse(_WidthPixelTextBox.Text);
                         if (i <= 0)
                         {
                             string resString = _FrameworkResources.StringResourceManager.GetString(Resources.WidthIsZero);
@@ -1293,7 +1292,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 
                     try
                     {
-                        int i = int.Parse(_HeightPixelTextBox.Text.ToString());
+                        int i = int.Parse(_HeightPixelTextBox.Text);
                         if (i <= 0)
                         {
                             string resString = _FrameworkResources.StringResourceManager.GetString(Resources.HeightIsZero);
@@ -1379,7 +1378,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
         {
             // char.IsNumber also accepts non-ASCII numeric characters. These pass the keystroke
             // filter but are rejected later by the digit-only pattern.
-            bool isnumber = char.IsNumber(Convert.ToChar(e.KeyChar));
+            bool isnumber = char.IsNumber(e.KeyChar);
             if (isnumber == false)
             {
                 e.Handled = true;
@@ -1766,7 +1765,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                     // The factor 0.75 holds a 4:3 ratio, so a width of 640 gives a height of 480
                     // and a width of 1000 gives 750. The cast truncates, so a width of 3 gives a
                     // height of 2.
-                    int adjHeightVal = (int)((0.75f) * (int)width);
+                    int adjHeightVal = (int)(0.75f * width);
                     _HeightPixelTextBox.Text = adjHeightVal.ToString();
                 }
             }
@@ -1784,9 +1783,9 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
                 int height;
                 if (int.TryParse(_HeightPixelTextBox.Text.Trim(), out height))
                 {
-                    // The factor 1.3333334 is 4/3, the inverse of the width handler's 0.75, so
+                    // The factor 4/3 is the inverse of the width handler's 0.75, so
                     // typing a height of 480 yields a width of 640.
-                    int adjWidthVal = (int)((1.3333334f) * (int)height);
+                    int adjWidthVal = (int)(4f / 3f * height);
                     _WidthPixelTextBox.Text = adjWidthVal.ToString();
                 }
             }
