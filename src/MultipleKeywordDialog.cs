@@ -91,15 +91,15 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 					{
 						// This flag turns true on the first match and ends the inner search. Each
 						// keyword on the image therefore hides at most one matching title.
-						bool stillSearching = false;
-						for (int j = 0; !stillSearching && j < keywordStrings.Length; j++)
+						bool found = false;
+						for (int j = 0; !found && j < keywordStrings.Length; j++)
 						{
 							if (String.Compare(keywordStrings[j], keywordsOnImage[i],false, CultureInfo.InvariantCulture) == 0)
 							{
 								// Nulled titles are already on the image and get no checkbox
 								// below.
 								keywordStrings[j] = null;
-								stillSearching = true;
+								found = true;
 							}
 						}
 					}
@@ -109,7 +109,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			else keywordStrings = Keywords.GetKeywordTitles();
 
 			// here we are going to add checkboxes.
-			int num = _LeftSpacing;
+			int top = _LeftSpacing;
 
 			Label haveAlook = new Label();
 			haveAlook.Font	 = _CheckBoxTemplate.Font;
@@ -127,8 +127,8 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 					box.Size  = _CheckBoxTemplate.Size;
 					// Boxes are stacked top to bottom with 4 pixels between them. The panel
 					// scrolls when they overflow.
-					box.Location = new Point(_LeftSpacing, num);
-					num += box.Height + _InBetweenSpacing;
+					box.Location = new Point(_LeftSpacing, top);
+					top += box.Height + _InBetweenSpacing;
 
 					haveAlook.Text = Keywords.Keyword2LabelText(keywordStrings[i]);
 					// Only text wider than the measuring label is shortened and gets a tooltip
@@ -142,9 +142,9 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 						// characters always stay. If the label text comes back unchanged,
 						// "Holidays ..." becomes "Holidays..." and then "Holiday...". The loop
 						// stops once the text fits or is four characters long.
-						while (haveAlook.Text.Length > _LeftSpacing && haveAlook.PreferredWidth > haveAlook.Width)
+						while (haveAlook.Text.Length > 4 && haveAlook.PreferredWidth > haveAlook.Width)
 						{
-							haveAlook.Text = haveAlook.Text.Remove(haveAlook.Text.Length - _LeftSpacing, 1);
+							haveAlook.Text = haveAlook.Text.Remove(haveAlook.Text.Length - 4, 1);
 						}
 
 						_ToolTip.SetToolTip(box, Keywords.Keyword2Tooltip(keywordStrings[i]));
@@ -206,7 +206,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
 			base.Dispose( disposing );
 		}
 
-		#region Wid!
+		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MultipleKeywordDialog));
