@@ -94,8 +94,7 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
             }
             else
             {
-                System.Drawing.Size rs = new System.Drawing.Size(tempWidth, tempHeight);
-                szReSize = this.WithoutMaintainAspectRatio(originalImgSize, rs);
+                szReSize = this.WithoutMaintainAspectRatio(originalImgSize, new System.Drawing.Size(tempWidth, tempHeight));
             }
 
             return szReSize;
