@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tray.Tests
 {
-	/// <summary>Jobs 14 to 19: the actions on the catalog, through the Actions menu.</summary>
+	/// <summary>The actions on the catalog, through the Actions menu.</summary>
 	public class CatalogActionTests
 	{
 		private static DateTime DateOf(AssetBase a)

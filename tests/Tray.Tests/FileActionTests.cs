@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tray.Tests
 {
-	/// <summary>Jobs 8 to 13: the actions that change files, through the Actions menu.</summary>
+	/// <summary>The actions that change files, through the Actions menu.</summary>
 	public class FileActionTests
 	{
 		private static string Trash(TrayHarness h)

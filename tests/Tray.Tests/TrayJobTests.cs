@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tray.Tests
 {
-	/// <summary>Jobs 1 to 7, 20 and 21: the tray as the example host joins it.</summary>
+	/// <summary>The tray as the example host joins it.</summary>
 	public class TrayJobTests
 	{
 		private static object PanelPart(TrayHarness h, int panel, string part)

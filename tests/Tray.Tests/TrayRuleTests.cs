@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tray.Tests
 {
-	/// <summary>The rules jobs 1 to 5 and 20 rest on.</summary>
+	/// <summary>The rules that adding, selecting, removing and holding items, the count and the thumbnails rest on.</summary>
 	public class TrayRuleTests
 	{
 		private static AssetBase[] AddFour(TrayHarness h)
