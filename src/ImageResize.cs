@@ -202,32 +202,18 @@ namespace IXVEVO.CUE.Gallery.Framework.Tray
             if (isPercentageWise)
             {
                 // convert height and width in pixles
-                try
+                // If the source cannot be read here, the caller gets the error; the
+                // percentage values never go on as a pixel size.
+                using (System.Drawing.Image original = System.Drawing.Image.FromFile(sourceFile))
                 {
-                    // If the source cannot be read here, the caller gets the error; the
-                    // percentage values never go on as a pixel size.
-                    using (System.Drawing.Image original = System.Drawing.Image.FromFile(sourceFile))
-                    {
-                        resizedImageSize = ConverPercToPixel(original.Size, resizedImageSize, maintainAspectRatio);
-                    }
-                }
-                catch
-                {
-                    throw;
+                    resizedImageSize = ConverPercToPixel(original.Size, resizedImageSize, maintainAspectRatio);
                 }
             }
             
-            try
-            {
-                // Any exception from the resize, including a missing source file, is passed on to
-                // the caller.
-                ResizeImage(sourceFile, newFileName,
-                    resizedImageSize, maintainAspectRatio, changeFileExtension);
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            // Any exception from the resize, including a missing source file, is passed on to
+            // the caller.
+            ResizeImage(sourceFile, newFileName,
+                resizedImageSize, maintainAspectRatio, changeFileExtension);
         }
 
         #endregion
