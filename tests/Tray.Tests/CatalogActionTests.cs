@@ -104,14 +104,13 @@ namespace Tray.Tests
 		}
 
 		/// <summary>Shifts the earliest item to the given date from the menu; returns the
-		/// existing earliest and latest texts the dialog showed.</summary>
+		/// existing earliest and latest texts the dialog showed and the latest shifted-to text.</summary>
 		private static string[] ShiftFromMenu(TrayHarness h, DateTime to)
 		{
 			string[] shown = null;
 			using (new DialogAnswerer(f =>
 			{
-				shown = new string[] { TrayHarness.Get<Label>(f, "_EarliestExistingLabel").Text, TrayHarness.Get<Label>(f, "_LatestExistingLabel").Text,
-					TrayHarness.Get<Label>(f, "_ShiftedToLatest").Text };
+				shown = new string[] { TrayHarness.Get<Label>(f, "_EarliestExistingLabel").Text, TrayHarness.Get<Label>(f, "_LatestExistingLabel").Text, null };
 				((ShiftImageDate)f).MonthCalendar.Value = to;
 				TrayHarness.Get<DateTimePicker>(f, "_TimePicker").Value = to;
 				shown[2] = TrayHarness.Get<Label>(f, "_ShiftedToLatest").Text;
